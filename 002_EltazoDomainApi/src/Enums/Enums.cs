@@ -14,7 +14,8 @@ namespace Eltazo.Domain.Api.Enums
 
   public enum ProjectUpdateType
   {
-    NameOnly = 0
+    NameOnly = 0,
+    All
   }
 
   /// <summary>

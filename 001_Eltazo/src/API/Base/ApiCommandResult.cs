@@ -21,7 +21,7 @@ namespace Eltazo.API.Base
         /// </summary>
         public ApiCommandResult()
         {
-            Result = ResultCode.Success;
+            Result = ResultCode.Ok;
             Message = "";
         }
 

@@ -21,7 +21,7 @@ namespace Eltazo.API.Base
         /// </summary>
         protected ApiQueryResult()
         {
-            Result = ResultCode.Success;
+            Result = ResultCode.Ok;
             Message = "";
         }
 
