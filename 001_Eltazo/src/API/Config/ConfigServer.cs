@@ -493,10 +493,9 @@ namespace Eltazo.API.Config
         }
 
         /// <summary>
-        /// The delete response body is read as a Task, not a Variable, so the return value carries
-        /// the Task shape.
+        /// The deleted variable is read back from the response body.
         /// </summary>
-        public Task DeleteVariable(Guid projectId, int variableId)
+        public Variable DeleteVariable(Guid projectId, int variableId)
         {
             using (var handler = new HttpClientHandler())
             {
@@ -511,7 +510,7 @@ namespace Eltazo.API.Config
                     if (!response.IsSuccessStatusCode)
                         throw new Exception(GetResponseContent(response));
 
-                    return response.Content.ReadAsAsync<Task>().Result;
+                    return response.Content.ReadAsAsync<Variable>().Result;
                 }
             }
         }

@@ -129,9 +129,7 @@ namespace Eltazo.API.IO
                 client.BaseAddress = new Uri(Endpoint);
                 client.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
 
-                // excludeSyncedRecords is not put in the route or a query string, so the server
-                // never sees it.
-                var response = client.GetAsync("projects/" + projectId + "/tasks/" + taskId + "/waves/" + waveId + "/GetCodedRecords").Result;
+                var response = client.GetAsync("projects/" + projectId + "/tasks/" + taskId + "/waves/" + waveId + "/GetCodedRecords?excludeSyncedRecords=" + excludeSyncedRecords).Result;
                 if (!response.IsSuccessStatusCode)
                     throw new Exception(GetResponseContent(response));
 
