@@ -48,9 +48,7 @@ namespace EltazoService
             app.MapGet("projects/{p:guid}/tasks/{t:int}/waves/{w:int}/getcodedrecords", (Guid p, int t, int w, bool excludeSyncedRecords) => store.Project(p, data =>
                 Store.Find(data.Tasks, x => x.Id == t, $"Task {t}", task => Store.Find(data.Waves, x => x.Id == w, $"Wave {w}", wave =>
                 {
-                    var variableIds = task.SourceVariables.Select(v => v.VariableId)
-                        .Concat(task.TargetVariables.Select(v => v.VariableId))
-                        .Concat(task.ContextVariables.Select(v => v.VariableId)).ToList();
+                    var variableIds = ProjectData.TaskVariables(task).Select(v => v.VariableId).ToList();
                     var coded = new List<CodingRecord>();
                     foreach (var record in data.Records.Where(r => r.WaveId == w))
                     {

@@ -115,7 +115,7 @@ namespace EltazoService
         /// </summary>
         public IResult SaveTask(Task task)
         {
-            var taskVariables = task.SourceVariables.Concat<TaskVariable>(task.TargetVariables).Concat(task.ContextVariables).ToList();
+            var taskVariables = TaskVariables(task);
             var missing = Store.Missing("Variable", taskVariables.Select(v => v.VariableId), Variables.Select(v => v.Id));
             if (missing != null) return missing;
             foreach (var taskVariable in taskVariables)
@@ -129,6 +129,12 @@ namespace EltazoService
             else Tasks[index] = task;
             return Results.Ok(task);
         }
+
+        /// <summary>
+        /// The task's source, target and context variables, in that order.
+        /// </summary>
+        public static List<TaskVariable> TaskVariables(Task task) =>
+            task.SourceVariables.Concat<TaskVariable>(task.TargetVariables).Concat(task.ContextVariables).ToList();
 
         public IResult Session(int sessionId, Func<List<UploadRecord>, IResult> then) =>
             Sessions.TryGetValue(sessionId, out var records) ? then(records) : Store.BadRequest($"Upload session {sessionId} is not open.");
