@@ -245,12 +245,12 @@ namespace Eltazo.API.Config
         {
             using (var handler = new HttpClientHandler())
             {
-                using (var googlyClient = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
-                    googlyClient.BaseAddress = new System.Uri(Endpoint);
-                    googlyClient.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
+                    client.BaseAddress = new System.Uri(Endpoint);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
 
-                    var response = googlyClient.GetAsync($"codeframes/{codeframeId}").Result;
+                    var response = client.GetAsync($"codeframes/{codeframeId}").Result;
 
                     // EnsureSuccessStatusCode drops the server's error text that the project and
                     // task methods keep in the exception message.
@@ -269,13 +269,13 @@ namespace Eltazo.API.Config
         {
             using (var handler = new HttpClientHandler())
             {
-                using (var googlyClient = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
-                    googlyClient.BaseAddress = new System.Uri(Endpoint);
-                    googlyClient.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
+                    client.BaseAddress = new System.Uri(Endpoint);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
 
                     var content = new StringContent(JsonConvert.SerializeObject(command), System.Text.Encoding.UTF8, "application/json");
-                    var response = googlyClient.PostAsync($"codeframes", content).Result;
+                    var response = client.PostAsync($"codeframes", content).Result;
 
                     response.EnsureSuccessStatusCode();
 
@@ -290,13 +290,13 @@ namespace Eltazo.API.Config
         {
             using (var handler = new HttpClientHandler())
             {
-                using (var googlyClient = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
-                    googlyClient.BaseAddress = new System.Uri(Endpoint);
-                    googlyClient.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
+                    client.BaseAddress = new System.Uri(Endpoint);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
 
                     var content = new StringContent(JsonConvert.SerializeObject(command), System.Text.Encoding.UTF8, "application/json");
-                    var response = googlyClient.PostAsync($"codeframes/{codeframeId}/codeframeitems", content).Result;
+                    var response = client.PostAsync($"codeframes/{codeframeId}/codeframeitems", content).Result;
 
                     response.EnsureSuccessStatusCode();
 
@@ -311,13 +311,13 @@ namespace Eltazo.API.Config
         {
             using (var handler = new HttpClientHandler())
             {
-                using (var googlyClient = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
-                    googlyClient.BaseAddress = new System.Uri(Endpoint);
-                    googlyClient.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
+                    client.BaseAddress = new System.Uri(Endpoint);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
 
                     var content = new StringContent(JsonConvert.SerializeObject(command), System.Text.Encoding.UTF8, "application/json");
-                    var response = googlyClient.PutAsync($"codeframes/{codeframeId}/codeframeitems", content).Result;
+                    var response = client.PutAsync($"codeframes/{codeframeId}/codeframeitems", content).Result;
 
                     response.EnsureSuccessStatusCode();
 
@@ -336,13 +336,13 @@ namespace Eltazo.API.Config
         {
             using (var handler = new HttpClientHandler())
             {
-                using (var googlyClient = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
-                    googlyClient.BaseAddress = new System.Uri(Endpoint);
-                    googlyClient.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
+                    client.BaseAddress = new System.Uri(Endpoint);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
 
                     var content = new StringContent(JsonConvert.SerializeObject(command), System.Text.Encoding.UTF8, "application/json");
-                    var response = googlyClient.PostAsync($"codeframes/{codeframeId}/codeframeitems/deletebatch", content).Result;
+                    var response = client.PostAsync($"codeframes/{codeframeId}/codeframeitems/deletebatch", content).Result;
 
                     response.EnsureSuccessStatusCode();
 
@@ -361,15 +361,15 @@ namespace Eltazo.API.Config
         {
             using (var handler = new HttpClientHandler())
             {
-                using (var googlyClient = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
-                    googlyClient.BaseAddress = new System.Uri(Endpoint);
-                    googlyClient.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
+                    client.BaseAddress = new System.Uri(Endpoint);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
 
                     var content = new StringContent(JsonConvert.SerializeObject(command), System.Text.Encoding.UTF8, "application/json");
                     // This route keeps a trailing slash, unlike the others, and the service
                     // receives it as written.
-                    var response = googlyClient.PostAsync($"codeframes/{command.CodeframeId}/codeframeitemtranslations/", content).Result;
+                    var response = client.PostAsync($"codeframes/{command.CodeframeId}/codeframeitemtranslations/", content).Result;
 
                     response.EnsureSuccessStatusCode();
 
@@ -384,13 +384,13 @@ namespace Eltazo.API.Config
         {
             using (var handler = new HttpClientHandler())
             {
-                using (var googlyClient = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
-                    googlyClient.BaseAddress = new System.Uri(Endpoint);
-                    googlyClient.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
+                    client.BaseAddress = new System.Uri(Endpoint);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
 
                     var content = new StringContent(JsonConvert.SerializeObject(command), System.Text.Encoding.UTF8, "application/json");
-                    var response = googlyClient.PutAsync($"codeframes/{command.CodeframeId}/codeframeitemtranslations/", content).Result;
+                    var response = client.PutAsync($"codeframes/{command.CodeframeId}/codeframeitemtranslations/", content).Result;
 
                     response.EnsureSuccessStatusCode();
 
@@ -405,15 +405,15 @@ namespace Eltazo.API.Config
         {
             using (var handler = new HttpClientHandler())
             {
-                using (var googlyClient = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
-                    googlyClient.BaseAddress = new System.Uri(Endpoint);
-                    googlyClient.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
+                    client.BaseAddress = new System.Uri(Endpoint);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
 
                     var content = new StringContent(JsonConvert.SerializeObject(command), System.Text.Encoding.UTF8, "application/json");
                     // Batch delete of translations is also a POST to deletebatch, matching the
                     // codeframe item delete.
-                    var response = googlyClient.PostAsync($"codeframes/{command.CodeframeId}/codeframeitemtranslations/deletebatch", content).Result;
+                    var response = client.PostAsync($"codeframes/{command.CodeframeId}/codeframeitemtranslations/deletebatch", content).Result;
 
                     response.EnsureSuccessStatusCode();
 
@@ -432,12 +432,12 @@ namespace Eltazo.API.Config
         {
             using (var handler = new HttpClientHandler())
             {
-                using (var googlyClient = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
-                    googlyClient.BaseAddress = new System.Uri(Endpoint);
-                    googlyClient.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
+                    client.BaseAddress = new System.Uri(Endpoint);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
 
-                    var response = googlyClient.GetAsync($"projects/{projectId}/variables").Result;
+                    var response = client.GetAsync($"projects/{projectId}/variables").Result;
 
                     response.EnsureSuccessStatusCode();
 
@@ -452,13 +452,13 @@ namespace Eltazo.API.Config
         {
             using (var handler = new HttpClientHandler())
             {
-                using (var googlyClient = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
-                    googlyClient.BaseAddress = new System.Uri(Endpoint);
-                    googlyClient.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
+                    client.BaseAddress = new System.Uri(Endpoint);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
 
                     var content = new StringContent(JsonConvert.SerializeObject(command), System.Text.Encoding.UTF8, "application/json");
-                    var response = googlyClient.PostAsync($"projects/{projectId}/variables", content).Result;
+                    var response = client.PostAsync($"projects/{projectId}/variables", content).Result;
 
                     response.EnsureSuccessStatusCode();
 
@@ -477,15 +477,15 @@ namespace Eltazo.API.Config
         {
             using (var handler = new HttpClientHandler())
             {
-                using (var googlyClient = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
-                    googlyClient.BaseAddress = new System.Uri(Endpoint);
-                    googlyClient.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
+                    client.BaseAddress = new System.Uri(Endpoint);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
 
                     var content = new StringContent(JsonConvert.SerializeObject(command), System.Text.Encoding.UTF8, "application/json");
                     // The variable id travels only in the command body, since the PUT route names
                     // just the project.
-                    var response = googlyClient.PutAsync($"projects/{projectId}/variables", content).Result;
+                    var response = client.PutAsync($"projects/{projectId}/variables", content).Result;
 
                     response.EnsureSuccessStatusCode();
                 }
@@ -523,15 +523,15 @@ namespace Eltazo.API.Config
         {
             using (var handler = new HttpClientHandler())
             {
-                using (var googlyClient = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
-                    googlyClient.BaseAddress = new System.Uri(Endpoint);
-                    googlyClient.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
+                    client.BaseAddress = new System.Uri(Endpoint);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
 
                     // The path segment is capitalized "Waves" while the create, update and delete
                     // wave routes use "waves", so this call relies on the server matching routes
                     // without regard to case.
-                    var response = googlyClient.GetAsync($"projects/{projectId}/Waves").Result;
+                    var response = client.GetAsync($"projects/{projectId}/Waves").Result;
 
                     response.EnsureSuccessStatusCode();
 
@@ -546,13 +546,13 @@ namespace Eltazo.API.Config
         {
             using (var handler = new HttpClientHandler())
             {
-                using (var googlyClient = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
-                    googlyClient.BaseAddress = new System.Uri(Endpoint);
-                    googlyClient.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
+                    client.BaseAddress = new System.Uri(Endpoint);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
 
                     var content = new StringContent(JsonConvert.SerializeObject(command), System.Text.Encoding.UTF8, "application/json");
-                    var response = googlyClient.PostAsync($"projects/{projectId}/waves", content).Result;
+                    var response = client.PostAsync($"projects/{projectId}/waves", content).Result;
 
                     response.EnsureSuccessStatusCode();
 
@@ -567,14 +567,14 @@ namespace Eltazo.API.Config
         {
             using (var handler = new HttpClientHandler())
             {
-                using (var googlyClient = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
-                    googlyClient.BaseAddress = new System.Uri(Endpoint);
-                    googlyClient.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
+                    client.BaseAddress = new System.Uri(Endpoint);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
 
                     var content = new StringContent(JsonConvert.SerializeObject(command), System.Text.Encoding.UTF8, "application/json");
                     // The wave is chosen by the Id in the command body, not by the route.
-                    var response = googlyClient.PutAsync($"projects/{projectId}/waves", content).Result;
+                    var response = client.PutAsync($"projects/{projectId}/waves", content).Result;
 
                     response.EnsureSuccessStatusCode();
                 }
@@ -588,12 +588,12 @@ namespace Eltazo.API.Config
         {
             using (var handler = new HttpClientHandler())
             {
-                using (var googlyClient = new HttpClient(handler))
+                using (var client = new HttpClient(handler))
                 {
-                    googlyClient.BaseAddress = new System.Uri(Endpoint);
-                    googlyClient.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
+                    client.BaseAddress = new System.Uri(Endpoint);
+                    client.DefaultRequestHeaders.TryAddWithoutValidation("X-Eltazo-Access-Key", AccessKey);
 
-                    var response = googlyClient.DeleteAsync($"projects/{projectId}/waves/{waveId}").Result;
+                    var response = client.DeleteAsync($"projects/{projectId}/waves/{waveId}").Result;
 
                     response.EnsureSuccessStatusCode();
                 }
