@@ -279,9 +279,7 @@ namespace Eltazo.API.Config
 
                     response.EnsureSuccessStatusCode();
 
-                    var output = response.Content.ReadAsAsync<Codeframe>().Result;
-
-                    return output;
+                    return response.Content.ReadAsAsync<Codeframe>().Result;
                 }
             }
         }
@@ -300,9 +298,7 @@ namespace Eltazo.API.Config
 
                     response.EnsureSuccessStatusCode();
 
-                    var output = response.Content.ReadAsAsync<CodeframeChangeResult>().Result;
-
-                    return output;
+                    return response.Content.ReadAsAsync<CodeframeChangeResult>().Result;
                 }
             }
         }
@@ -321,9 +317,7 @@ namespace Eltazo.API.Config
 
                     response.EnsureSuccessStatusCode();
 
-                    var output = response.Content.ReadAsAsync<CodeframeChangeResult>().Result;
-
-                    return output;
+                    return response.Content.ReadAsAsync<CodeframeChangeResult>().Result;
                 }
             }
         }
@@ -346,9 +340,7 @@ namespace Eltazo.API.Config
 
                     response.EnsureSuccessStatusCode();
 
-                    var output = response.Content.ReadAsAsync<CodeframeChangeResult>().Result;
-
-                    return output;
+                    return response.Content.ReadAsAsync<CodeframeChangeResult>().Result;
                 }
             }
         }
@@ -373,9 +365,7 @@ namespace Eltazo.API.Config
 
                     response.EnsureSuccessStatusCode();
 
-                    var output = response.Content.ReadAsAsync<CodeframeChangeResult>().Result;
-
-                    return output;
+                    return response.Content.ReadAsAsync<CodeframeChangeResult>().Result;
                 }
             }
         }
@@ -394,9 +384,7 @@ namespace Eltazo.API.Config
 
                     response.EnsureSuccessStatusCode();
 
-                    var output = response.Content.ReadAsAsync<CodeframeChangeResult>().Result;
-
-                    return output;
+                    return response.Content.ReadAsAsync<CodeframeChangeResult>().Result;
                 }
             }
         }
@@ -417,9 +405,7 @@ namespace Eltazo.API.Config
 
                     response.EnsureSuccessStatusCode();
 
-                    var output = response.Content.ReadAsAsync<CodeframeChangeResult>().Result;
-
-                    return output;
+                    return response.Content.ReadAsAsync<CodeframeChangeResult>().Result;
                 }
             }
         }
@@ -441,9 +427,7 @@ namespace Eltazo.API.Config
 
                     response.EnsureSuccessStatusCode();
 
-                    var variables = response.Content.ReadAsAsync<List<Variable>>().Result;
-
-                    return variables;
+                    return response.Content.ReadAsAsync<List<Variable>>().Result;
                 }
             }
         }
@@ -462,9 +446,7 @@ namespace Eltazo.API.Config
 
                     response.EnsureSuccessStatusCode();
 
-                    var variable = response.Content.ReadAsAsync<Variable>().Result;
-
-                    return variable;
+                    return response.Content.ReadAsAsync<Variable>().Result;
                 }
             }
         }
@@ -535,9 +517,7 @@ namespace Eltazo.API.Config
 
                     response.EnsureSuccessStatusCode();
 
-                    var waves = response.Content.ReadAsAsync<List<Wave>>().Result;
-
-                    return waves;
+                    return response.Content.ReadAsAsync<List<Wave>>().Result;
                 }
             }
         }
@@ -556,9 +536,7 @@ namespace Eltazo.API.Config
 
                     response.EnsureSuccessStatusCode();
 
-                    var wave = response.Content.ReadAsAsync<Wave>().Result;
-
-                    return wave;
+                    return response.Content.ReadAsAsync<Wave>().Result;
                 }
             }
         }

@@ -40,9 +40,7 @@ namespace Eltazo.API.IO
                 var response = client.GetAsync("projects/" + projectId + "/startuploadsession").Result;
                 response.EnsureSuccessStatusCode();
 
-                var uploadSessionId = response.Content.ReadAsAsync<int>().Result;
-
-                return uploadSessionId;
+                return response.Content.ReadAsAsync<int>().Result;
             }
         }
 
@@ -66,8 +64,7 @@ namespace Eltazo.API.IO
                 var response = client.PostAsync("projects/" + projectId + "/commituploadsession/" + sessionId, null).Result;
                 if (!response.IsSuccessStatusCode)
                 {
-                    var errorResponseContent = GetResponseContent(response);
-                    throw new Exception(errorResponseContent);
+                    throw new Exception(GetResponseContent(response));
                 }
             }
         }
@@ -177,8 +174,7 @@ namespace Eltazo.API.IO
                 if (!response.IsSuccessStatusCode)
                     throw new Exception(GetResponseContent(response));
 
-                var txtAnalyticsResults = response.Content.ReadAsAsync<List<TaResult>>().Result;
-                return txtAnalyticsResults;
+                return response.Content.ReadAsAsync<List<TaResult>>().Result;
             }
         }
 
@@ -197,8 +193,7 @@ namespace Eltazo.API.IO
                 var response = client.GetAsync("projects/" + projectId + "/projectLevels").Result;
                 response.EnsureSuccessStatusCode();
 
-                var entities = response.Content.ReadAsAsync<List<ProjectLevel>>().Result;
-                return entities;
+                return response.Content.ReadAsAsync<List<ProjectLevel>>().Result;
             }
         }
 
@@ -221,8 +216,7 @@ namespace Eltazo.API.IO
                 if (!response.IsSuccessStatusCode)
                     throw new Exception(GetResponseContent(response));
 
-                var entities = response.Content.ReadAsAsync<List<ProjectLevel>>().Result;
-                return entities;
+                return response.Content.ReadAsAsync<List<ProjectLevel>>().Result;
             }
         }
 

@@ -24,9 +24,7 @@ namespace Eltazo.API.Server
                 var response = client.GetAsync("projects/" + projectId).Result;
                 response.EnsureSuccessStatusCode();
 
-                var project = response.Content.ReadAsAsync<Project>().Result;
-                    
-                return project;
+                return response.Content.ReadAsAsync<Project>().Result;
             }
         }
     }

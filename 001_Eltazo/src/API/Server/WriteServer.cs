@@ -30,9 +30,7 @@ namespace Eltazo.API.Server
                 var response = client.GetAsync("projects/" + _selectedProject + "/startuploadsession").Result;
                 response.EnsureSuccessStatusCode();
 
-                var uploadSessionId = response.Content.ReadAsAsync<int>().Result;
-
-                return uploadSessionId;
+                return response.Content.ReadAsAsync<int>().Result;
             }
         }
     }
